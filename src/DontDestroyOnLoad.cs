@@ -1,0 +1,21 @@
+/*
+ * Keeps the first instance's GameObject alive across scene loads. Any later copy destroys itself
+ * in Awake, so reloading the scene does not duplicate it.
+ */
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour
+{
+    private static DontDestroyOnLoad s_Instanse;
+
+    void Awake()
+    {
+        if(s_Instanse)
+        {
+            DestroyImmediate(gameObject);
+            return;
+        }
+        s_Instanse = this;
+        DontDestroyOnLoad(gameObject);
+    }
+}
