@@ -1,0 +1,81 @@
+// Stand-in for the Unity engine: box colliders, bodies that fall and stop on solid ground, overlap queries and trigger messages.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Collider2D : Component
+    {
+        public Vector2 size = new Vector2(1, 1);
+        public bool isTrigger;
+
+        internal bool Meets(Vector2 center, Vector2 boxSize)
+        {
+            Vector2 c = transform.position;
+            return System.Math.Abs(c.x - center.x) * 2 < size.x + boxSize.x && System.Math.Abs(c.y - center.y) * 2 < size.y + boxSize.y;
+        }
+    }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float gravityScale = 1;
+    }
+
+    public static class Physics2D
+    {
+        static List<(Collider2D body, Collider2D trigger)> touching = new List<(Collider2D, Collider2D)>();
+
+        // Every active collider whose box meets the box, triggers too.
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle) =>
+            Engine.Live<Collider2D>().Where(c => c.Meets(point, size)).ToArray();
+
+        public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask) =>
+            Engine.Live<Collider2D>().FirstOrDefault(c => (layerMask.value & 1 << c.gameObject.layer) != 0 && InCircle(c, point, radius));
+
+        static bool InCircle(Collider2D c, Vector2 point, float radius)
+        {
+            Vector2 p = c.transform.position;
+            float dx = System.Math.Max(System.Math.Abs(point.x - p.x) - c.size.x / 2, 0), dy = System.Math.Max(System.Math.Abs(point.y - p.y) - c.size.y / 2, 0);
+            return dx * dx + dy * dy < radius * radius;
+        }
+
+        // Gravity and velocity move each body; a solid collider that it moves into stops it.
+        internal static void Step()
+        {
+            foreach (var body in Engine.Live<Rigidbody2D>())
+            {
+                body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+                var box = body.GetComponent<Collider2D>();
+                if (!(Move(body, box, new Vector3(body.velocity.x * Time.deltaTime, 0)) & Move(body, box, new Vector3(0, body.velocity.y * Time.deltaTime))))
+                    body.velocity = new Vector2(0, 0);
+            }
+
+            var now = new List<(Collider2D, Collider2D)>();
+            var colliders = Engine.Live<Collider2D>();
+            foreach (var body in colliders.Where(c => c.GetComponent<Rigidbody2D>()))
+                now.AddRange(colliders.Where(t => t.isTrigger && t != body && t.Meets(body.transform.position, body.size)).Select(t => (body, t)));
+            foreach (var (body, trigger) in now) Send(body, "OnTriggerStay2D", trigger);
+            foreach (var (body, trigger) in touching.Except(now)) Send(body, "OnTriggerExit2D", trigger);
+            touching = now;
+        }
+
+        static bool Move(Rigidbody2D body, Collider2D box, Vector3 step)
+        {
+            body.transform.position += step;
+            if (box is null || !Engine.Live<Collider2D>().Any(c => !c.isTrigger && c != box && c.Meets(box.transform.position, box.size)
+                && step.x * (c.transform.position.x - box.transform.position.x) + step.y * (c.transform.position.y - box.transform.position.y) > 0))
+                return true;
+            body.transform.position -= step;
+            return false;
+        }
+
+        static void Send(Collider2D body, string message, Collider2D other)
+        {
+            if (body && body.gameObject.activeInHierarchy)
+                foreach (var script in body.gameObject.components.OfType<MonoBehaviour>()) script.Send(message, other);
+        }
+
+        internal static void Reset() => touching.Clear();
+    }
+}
