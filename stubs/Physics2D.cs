@@ -40,14 +40,14 @@ namespace UnityEngine
             return dx * dx + dy * dy < radius * radius;
         }
 
-        // Gravity and velocity move each body; a solid collider that it moves into stops it.
+        // Gravity and velocity move each body; a solid collider that it moves into stops it, velocity zero.
         internal static void Step()
         {
             foreach (var body in Engine.Live<Rigidbody2D>())
             {
                 body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
                 var box = body.GetComponent<Collider2D>();
-                if (!(Move(body, box, new Vector3(body.velocity.x * Time.deltaTime, 0)) & Move(body, box, new Vector3(0, body.velocity.y * Time.deltaTime))))
+                if (!(Move(body, box, new Vector2(body.velocity.x * Time.deltaTime, 0)) & Move(body, box, new Vector2(0, body.velocity.y * Time.deltaTime))))
                     body.velocity = new Vector2(0, 0);
             }
 
@@ -60,14 +60,31 @@ namespace UnityEngine
             touching = now;
         }
 
-        static bool Move(Rigidbody2D body, Collider2D box, Vector3 step)
+        // A move is undone when it takes the box deeper into a solid along its axis, where that axis
+        // is the one the two overlapped least on (so a body resting a little inside the ground still walks).
+        static bool Move(Rigidbody2D body, Collider2D box, Vector2 step)
         {
-            body.transform.position += step;
-            if (box is null || !Engine.Live<Collider2D>().Any(c => !c.isTrigger && c != box && c.Meets(box.transform.position, box.size)
-                && step.x * (c.transform.position.x - box.transform.position.x) + step.y * (c.transform.position.y - box.transform.position.y) > 0))
-                return true;
-            body.transform.position -= step;
-            return false;
+            bool alongX = step.x != 0;
+            var solids = box is null ? new (Collider2D solid, float along)[0]
+                : Engine.Live<Collider2D>().Where(c => !c.isTrigger && c != box).Select(c => (solid: c, Depth(box, c, alongX).along)).ToArray();
+            body.transform.position += (Vector3)step;
+            foreach (var (solid, before) in solids)
+            {
+                var (along, across) = Depth(box, solid, alongX);
+                if (along > 0 && across > 0 && along > before && before <= across)
+                {
+                    body.transform.position -= (Vector3)step;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        static (float along, float across) Depth(Collider2D a, Collider2D b, bool alongX)
+        {
+            Vector2 p = a.transform.position, q = b.transform.position;
+            float x = (a.size.x + b.size.x) / 2 - System.Math.Abs(p.x - q.x), y = (a.size.y + b.size.y) / 2 - System.Math.Abs(p.y - q.y);
+            return alongX ? (x, y) : (y, x);
         }
 
         static void Send(Collider2D body, string message, Collider2D other)
