@@ -151,8 +151,6 @@ public static class Game
         var e = Box("Enemy", "Enemy", x, -1.5f, 1, 2, false);
         var enemy = e.AddComponent<Enemy>();
         enemy.HP = hp;
-        enemy.Speed = 2;
-        enemy.atkCool = 2;
         enemy.damageText = damageText;
         enemy.killCount = kills;
         var idle = new AnimatorState { behaviours = new StateMachineBehaviour[] { new IdleState { AttackPos = 5 } } };

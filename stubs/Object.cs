@@ -32,7 +32,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer, activeSelf = original.activeSelf };
-            foreach (var c in original.components.Skip(1)) copy.components.Add(c.CopyTo(copy));
+            foreach (var c in original.components.Where(c => c is not Transform)) copy.components.Add(c.CopyTo(copy));
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;

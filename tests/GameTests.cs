@@ -260,10 +260,12 @@ public class GameTests
     public void GateOneTakesThePlayerToLv1WithThreeKills()
     {
         Play("40");
-        Manager.EnemyCount = 3;
+        Manager.EnemyCount = 2;
         Place(P, 11);
-        Play("1");
+        Play("Item", "60");
+        Assert.Equal("Ready", SceneName);
         Assert.True(new[] { "Chest Golden", "Gate 0", "Gate 2" }.All(n => GameObject.Find(n).GetComponent<ItemF>().FText.activeSelf));
+        Manager.EnemyCount = 3;
         Play("Item", "30");
         Assert.True(GameObject.Find("FadeOut").GetComponent<Image>().color.a > 0.5f);
         Play("20");
@@ -441,7 +443,7 @@ public class GameTests
         Play("2");
         float x = enemy.transform.position.x;
         Play("30");
-        Assert.Equal(x - 1, enemy.transform.position.x, 2);
+        Assert.Equal(x - 1.5f, enemy.transform.position.x, 2);
         Assert.Equal(-1, enemy.GetComponent<Animator>().GetFloat("Direction"));
         Play("60");
         Assert.Equal(-4, enemy.transform.position.x, 1);
@@ -474,10 +476,10 @@ public class GameTests
         Place(P, -12);
         animator.SetBool("isBack", true);
         Play("30");
-        Assert.Equal(2, enemy.transform.position.x, 2);
+        Assert.Equal(1.5f, enemy.transform.position.x, 2);
         for (int i = 0; i < 120 && animator.GetBool("isBack"); i++) Play("1");
         Assert.False(animator.GetBool("isBack"));
-        Assert.InRange(enemy.transform.position.x, -1.04f, -0.96f);
+        Assert.InRange(enemy.transform.position.x, -1.05f, -0.99f);
     }
 
     [Fact]
@@ -558,8 +560,9 @@ public class GameTests
         var player = GameObject.Find("Player");
         var copy = new GameObject("Game");
         copy.AddComponent<DontDestroyOnLoad>();
-        Play("Alpha1");
+        Play("1");
         Assert.False(copy);
+        Play("Alpha1");
         Assert.Same(player, GameObject.Find("Player"));
     }
 
