@@ -571,6 +571,6 @@ public class GameTests
     {
         LightningHead.SetActive(true);
         Play("60");
-        Assert.Equal(Mathf.Lerp(0, 0.17365f, 1), LightningHead.transform.right.y, 3);
+        Assert.Equal(System.MathF.Sin(10 * System.MathF.PI / 180), LightningHead.transform.right.y, 3);
     }
 }
