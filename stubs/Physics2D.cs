@@ -9,11 +9,14 @@ namespace UnityEngine
         public Vector2 size = new Vector2(1, 1);
         public bool isTrigger;
 
-        internal bool Meets(Vector2 center, Vector2 boxSize)
+        // How far its box and the given box overlap on x and on y; they meet when both are above 0.
+        internal (float x, float y) Overlap(Vector2 center, Vector2 boxSize)
         {
             Vector2 c = transform.position;
-            return System.Math.Abs(c.x - center.x) * 2 < size.x + boxSize.x && System.Math.Abs(c.y - center.y) * 2 < size.y + boxSize.y;
+            return ((size.x + boxSize.x) / 2 - System.Math.Abs(c.x - center.x), (size.y + boxSize.y) / 2 - System.Math.Abs(c.y - center.y));
         }
+
+        internal bool Meets(Vector2 center, Vector2 boxSize) => Overlap(center, boxSize) is var (x, y) && x > 0 && y > 0;
     }
 
     public class Rigidbody2D : Component
@@ -82,8 +85,7 @@ namespace UnityEngine
 
         static (float along, float across) Depth(Collider2D a, Collider2D b, bool alongX)
         {
-            Vector2 p = a.transform.position, q = b.transform.position;
-            float x = (a.size.x + b.size.x) / 2 - System.Math.Abs(p.x - q.x), y = (a.size.y + b.size.y) / 2 - System.Math.Abs(p.y - q.y);
+            var (x, y) = a.Overlap(b.transform.position, b.size);
             return alongX ? (x, y) : (y, x);
         }
 
