@@ -46,16 +46,16 @@ namespace UnityEngine
         // Gravity and velocity move each body; a solid collider that it moves into stops it, velocity zero.
         internal static void Step()
         {
+            var colliders = Engine.Live<Collider2D>();
             foreach (var body in Engine.Live<Rigidbody2D>())
             {
                 body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
                 var box = body.GetComponent<Collider2D>();
-                if (!(Move(body, box, new Vector2(body.velocity.x * Time.deltaTime, 0)) & Move(body, box, new Vector2(0, body.velocity.y * Time.deltaTime))))
+                if (!(Move(body, box, colliders, new Vector2(body.velocity.x * Time.deltaTime, 0)) & Move(body, box, colliders, new Vector2(0, body.velocity.y * Time.deltaTime))))
                     body.velocity = new Vector2(0, 0);
             }
 
             var now = new List<(Collider2D, Collider2D)>();
-            var colliders = Engine.Live<Collider2D>();
             foreach (var body in colliders.Where(c => c.GetComponent<Rigidbody2D>()))
                 now.AddRange(colliders.Where(t => t.isTrigger && t != body && t.Meets(body.transform.position, body.size)).Select(t => (body, t)));
             foreach (var (body, trigger) in now) Send(body, "OnTriggerStay2D", trigger);
@@ -65,11 +65,11 @@ namespace UnityEngine
 
         // A move is undone when it takes the box deeper into a solid along its axis, where that axis
         // is the one the two overlapped least on (so a body resting a little inside the ground still walks).
-        static bool Move(Rigidbody2D body, Collider2D box, Vector2 step)
+        static bool Move(Rigidbody2D body, Collider2D box, Collider2D[] colliders, Vector2 step)
         {
             bool alongX = step.x != 0;
             var solids = box is null ? new (Collider2D solid, float along)[0]
-                : Engine.Live<Collider2D>().Where(c => !c.isTrigger && c != box).Select(c => (solid: c, Depth(box, c, alongX).along)).ToArray();
+                : colliders.Where(c => !c.isTrigger && c != box).Select(c => (solid: c, Depth(box, c, alongX).along)).ToArray();
             body.transform.position += (Vector3)step;
             foreach (var (solid, before) in solids)
             {
