@@ -13,6 +13,7 @@ public class BossSpell : MonoBehaviour
     public Transform boxpos;
     public Vector2 boxSize;
     Animator anim;
+    bool casting;
 
     void Start()
     {
@@ -22,6 +23,8 @@ public class BossSpell : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+      if (casting) return;
+      casting = true;
       StartCoroutine("BossSpellAttack");
     }
 
@@ -32,6 +35,7 @@ public class BossSpell : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		SpellAttack();
 		yield return new WaitForSeconds(0.8f);
+		casting = false;
 		GameObject.Find("BossPaturn").SetActive(false);
 	}
 

@@ -494,6 +494,9 @@ public class GameTests
         Assert.Equal(100, P.curHP);
         Play("30");
         Assert.Equal(70, P.curHP);
+        Assert.Equal(-1.5f, paturn.GetComponent<BossSpell>().boxpos.localPosition.x);
+        Play("1");
+        Assert.Equal(-1.5f, paturn.GetComponent<BossSpell>().boxpos.localPosition.x);
         Play("40");
         Assert.False(paturn.activeSelf);
     }
