@@ -1,5 +1,5 @@
 /*
- * Boss chase state. While the object named Enemy is not dead, the boss moves toward the player at
+ * Boss chase state. While the boss is not dead, it moves toward the player at
  * enemy.Speed until it is within 2.5 units, then clears isFollow. It also turns to face the player
  * every frame.
  */
@@ -18,8 +18,8 @@ public class BossFollowState : StateMachineBehaviour
 
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        // When the object named Enemy reports isDie, all movement and turning in this state stop.
-        if(GameObject.Find("Enemy").GetComponent<Enemy>().isDie != true)
+        // Once its own Enemy reports isDie, all movement and turning in this state stop.
+        if(enemy.isDie != true)
         {
             if (Vector2.Distance(enemyTransform.position, enemy.player.position) > 2.5f)
             {

@@ -1,5 +1,5 @@
 /*
- * State for an enemy within reach of the player. While the object named Enemy is alive, it fires
+ * State for an enemy within reach of the player. While the enemy is alive, it fires
  * the Attack trigger whenever atkDelay is at or below zero. If the player is more than 1 unit
  * away, it sets isFollow and turns toward the player.
  */
@@ -18,7 +18,7 @@ public class ReadyState : StateMachineBehaviour
 
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        if(GameObject.Find("Enemy").GetComponent<Enemy>().isDie != true)
+        if(enemy.isDie != true)
         {
             // AttackState refills atkDelay from atkCool on exit, so Attack fires again only once
             // atkDelay is back at zero or below.

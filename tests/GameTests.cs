@@ -451,6 +451,9 @@ public class GameTests
         Place(P, -12);
         Play("30");
         Assert.Equal(-4, enemy.transform.position.x, 1);
+        Place(P, -4);
+        Play("30");
+        Assert.True(Enemies[1].transform.position.x < -1);
     }
 
     [Fact]
@@ -463,6 +466,9 @@ public class GameTests
         Play("35");
         Assert.InRange(enemy.atkDelay, 1.4f, 1.99f);
         Assert.True(enemy.GetComponent<Animator>().GetBool("isFollow"));
+        enemy.TakeDamage(3);
+        Play("240");
+        Assert.True(Enemies[1].atkDelay > 0);
     }
 
     [Fact]
