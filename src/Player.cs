@@ -400,23 +400,24 @@ public class Player : MonoBehaviour
 
     IEnumerator SceneLoadCool()
     {
+        GameObject gate = nearObject;   // 떠나도 사용한 게이트로 이동
         yield return new WaitForSeconds(0.8f);
 
-        if (nearObject.name == "Gate 0")
+        if (gate.name == "Gate 0")
         {
             transform.position = new Vector3(0, -1.5f, -1);
             GameObject.Find("Main Camera").GetComponent<CameraControl>().center = new Vector2(16.2f, -1f);
             GameObject.Find("Main Camera").GetComponent<CameraControl>().size = new Vector2(51, 16f);
             SceneManager.LoadScene("Tutorial");
         }
-        if (nearObject.name == "Gate 1")
+        if (gate.name == "Gate 1")
         {
             transform.position = new Vector3(0, -1.5f, -1);
             GameObject.Find("Main Camera").GetComponent<CameraControl>().center = new Vector2(23f, -9);
             GameObject.Find("Main Camera").GetComponent<CameraControl>().size = new Vector2(66, 35f);
             SceneManager.LoadScene("Lv1");
         }
-        if (nearObject.name == "Gate 2")
+        if (gate.name == "Gate 2")
         {
             transform.position = new Vector3(0, -1.5f, -1);
             GameObject.Find("Main Camera").GetComponent<CameraControl>().center = new Vector2(23f, -9);

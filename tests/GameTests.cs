@@ -280,7 +280,7 @@ public class GameTests
     {
         Play("40");
         Place(P, 9);
-        Play("Item", "60");
+        Play("Item", "30 Horizontal=-1", "30");
         Assert.Equal("Tutorial", SceneName);
         Assert.Equal(16.2f, Cam.center.x);
         Manager.EnemyCount = 4;
