@@ -376,7 +376,7 @@ public class Player : MonoBehaviour
             doChestText = true;
         }
         
-        Debug.Log(nearObject.name);
+        if (nearObject != null) Debug.Log(nearObject.name);
     }
 
     private void OnTriggerExit2D(Collider2D collision)

@@ -29,12 +29,14 @@ public class skillfireball : MonoBehaviour
                 Instantiate(Boom, new Vector3(transform.position.x, transform.position.y, -1),
                 transform.rotation);
                 Destroy(gameObject, 0);
+                return;
             }
             if (collider.tag == "Ground")
             {
                 Instantiate(Boom, new Vector3(transform.position.x, transform.position.y, -1),
                 transform.rotation);
                 Destroy(gameObject, 0);
+                return;
             }
             Debug.Log(collider.tag);
         }
