@@ -235,25 +235,19 @@ public class GameTests
     }
 
     [Fact]
-    public void GoldenChestOpensWithFiveKills()
-    {
-        Manager.EnemyCount = 5;
-        Place(P, -11);
-        Play("Item", "1");
-        Assert.True(Player.chestOpen);
-        Assert.True(GameObject.Find("Chest Golden").GetComponent<Animator>().GetBool("isOpenChest"));
-        Play("32");
-        Assert.True(LightningHead.activeSelf);
-    }
-
-    [Fact]
-    public void GoldenChestStaysShutWithFewerKills()
+    public void GoldenChestOpensOnlyWithFiveKills()
     {
         Manager.EnemyCount = 4;
         Place(P, -11);
         Play("Item", "60");
         Assert.False(Player.chestOpen);
         Assert.False(LightningHead.activeSelf);
+        Manager.EnemyCount = 5;
+        Play("Item", "1");
+        Assert.True(Player.chestOpen);
+        Assert.True(GameObject.Find("Chest Golden").GetComponent<Animator>().GetBool("isOpenChest"));
+        Play("32");
+        Assert.True(LightningHead.activeSelf);
     }
 
     [Fact]
