@@ -14,7 +14,7 @@ public class BossBar : MonoBehaviour
 		BossmaxHP = GameObject.Find("Enemy").GetComponent<Enemy>().HP;
 		BosscurHP = BossmaxHP;
 
-		BossHPBar.value = (float)BosscurHP / (float)BossmaxHP;
+		BossHPBar.value = BosscurHP / BossmaxHP;
 	}
 
 	private void Update()
@@ -27,7 +27,7 @@ public class BossBar : MonoBehaviour
 	{
 		// The lerp closes 10 × deltaTime of the remaining gap each frame, about a sixth of it at
 		// 60 fps.
-		BossHPBar.value = Mathf.Lerp(BossHPBar.value, (float)BosscurHP / (float)BossmaxHP, Time.deltaTime * 10f);
+		BossHPBar.value = Mathf.Lerp(BossHPBar.value, BosscurHP / BossmaxHP, Time.deltaTime * 10f);
 	}
 
 	public Slider BossHPBar;
