@@ -433,7 +433,7 @@ public class Player : MonoBehaviour
         GameObject.Find("Main Camera").GetComponent<CameraControl>().center = new Vector2(0f, -1);
         GameObject.Find("Main Camera").GetComponent<CameraControl>().size = new Vector2(28f, 18f);
 
-        curHP = 100;
+        curHP = maxHP;
         mat.color = Color.white;
 
         selectSkill = 0;
@@ -495,11 +495,11 @@ public class Player : MonoBehaviour
 
             doBSkill = true;
             Potion.SetActive(true);
-            if (curHP < 100)
+            if (curHP < maxHP)
             {
-                if (curHP + 5f > 100)
+                if (curHP + 5f > maxHP)
                 {
-                    curHP = 100f;
+                    curHP = maxHP;
                 }
                 else
                 {
