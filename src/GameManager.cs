@@ -18,7 +18,6 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        Scene scene = SceneManager.GetActiveScene();
     }
 
     // Update is called once per frame
