@@ -6,16 +6,16 @@ using UnityEngine;
 
 public class DontDestroyOnLoad : MonoBehaviour
 {
-    private static DontDestroyOnLoad s_Instanse;
+    private static DontDestroyOnLoad s_Instance;
 
     void Awake()
     {
-        if(s_Instanse)
+        if(s_Instance)
         {
             DestroyImmediate(gameObject);
             return;
         }
-        s_Instanse = this;
+        s_Instance = this;
         DontDestroyOnLoad(gameObject);
     }
 }
