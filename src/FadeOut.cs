@@ -44,10 +44,10 @@ public class FadeOut : MonoBehaviour
 
     public void FadeIn()
     {
-        StartCoroutine(FadeControl2());
+        StartCoroutine(FadeInControl());
     }
 
-    IEnumerator FadeControl2()
+    IEnumerator FadeInControl()
     {
         float fadeCount = 0f;
         while (fadeCount < 1f)
